@@ -3,28 +3,13 @@ using System.Linq;
 
 namespace Telbetec.Utils
 {
-    class MyConfiguration
+    partial class MyConfiguration
     {
         static MyConfiguration()
         {
             MyConfiguration.CmdLineArgs = null;
         }
 
-
-        public static MyConfiguration CmdLineArgs { get; protected set; }
-
-
-        // Methods 
-        // Finds the command line argument
-        public static bool FindCmdLineArg(string cmdLineArg)
-        {
-            if (CmdLineArgs == null)
-            {
-                return false;
-
-            }
-            return (CmdLineArgs.FindArgument(argToFind:cmdLineArg));
-        }
 
         // Mediate over the command line arguments
         public static bool IsCmdLineArg(int argToTest, string valueToTest)
@@ -35,67 +20,11 @@ namespace Telbetec.Utils
             }
             return CmdLineArgs.IsArgument(argToTest: argToTest, valueToTest: valueToTest);
         }
-        // Sets the command line args...
-
-        public static void SetCommandLineArguments(string[] cmdLineArgList)
-        {
-            CmdLineArgs =new MyConfiguration(configurationArguments: cmdLineArgList);
-        }
-
-        public MyConfiguration(string[] configurationArguments)
-        {
-            Arguments = configurationArguments;
-            CaseSensitive = false;
-        }
 
         public MyConfiguration(string[] configurationArguments, bool caseSensitive)
         {
-            Arguments = configurationArguments;
-            this.CaseSensitive = caseSensitive;
-        }
-    
-        // Getters and setters
-        private string[] Arguments { get; set; }
-        public bool CaseSensitive { get; private set; }
-        
-        
-        // Method to locate the argument...
-        public bool FindArgument(string argToFind)
-        {
-            if (string.IsNullOrEmpty(value:argToFind))
-            {
-                return false;
-            }
-            if (Arguments == null )
-            {
-                return false;
-            }
-            if (this.CaseSensitive)
-            {
-                foreach (var arg in Arguments)
-                {
-                    if (argToFind == arg)
-                    {
-                        return true;
-                    }
-                }
-            }
-            else
-            {
-                foreach (var arg in Arguments)
-                {
-                    if (!string.IsNullOrEmpty(value: arg))
-                    {
-                        if (argToFind.Equals(value: arg
-                            ,comparisonType:StringComparison.CurrentCultureIgnoreCase))
-                        {
-                            return true;
-                        }
-                    }
-                }
-            }
-            return false;
-
+            arguments = configurationArguments;
+            this.caseSensitive = caseSensitive;
         }
 
         // Argument mediator method

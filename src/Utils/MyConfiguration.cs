@@ -12,7 +12,7 @@ namespace Telbetec.Utils
 {
 	#region @Src/Main/MyConfiguration
 	// holds the command line arguments given to the program
-	internal sealed class MyConfiguration
+	internal sealed partial class MyConfiguration
 	{
 		#region internal static -- fields, properties, methods
 

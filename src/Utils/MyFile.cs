@@ -9,7 +9,7 @@ using System.Reflection;
 namespace Telbetec.Utils
 {
 	#region @Src/Main/MyFile
-	static class MyFile
+	static partial class MyFile
 	{
 		#region GetAssemblyFileRoot, NewCfgFile
 

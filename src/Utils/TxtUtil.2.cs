@@ -1,34 +1,14 @@
 using System;
-using System.Collections.Generic;
 using System.Text;
 
 namespace Telbetec.Utils {
-	static class TxtUtil {
+	static partial class TxtUtil {
 		public static bool IsTextBinary(string f_Text) {
 			if (f_Text == null) { return false; }
 			foreach (char c in f_Text) {
 				if (c < ' ' && c != '\t') { return true; }
 			}
 			return false;
-		}
-
-		public static string[] SplitStringToLines(string f_InputString) {
-			// Najskôr zjednotíme rôzne konce riadkov: '\r' , '\r\n' a '\n'
-			f_InputString = f_InputString.Replace("\r\n", "\n");
-			f_InputString = f_InputString.Replace('\r', '\n');
-
-			// .. rozdelíme na riadky 
-			// Vyhodíme prázdne riadky
-			while (f_InputString.IndexOf("\n\n") >= 0) {
-				f_InputString = f_InputString.Replace("\n\n", "\n");
-			}
-
-			// Vyhodíme poslednú prázdnu položku
-			while (f_InputString.EndsWith("\n")) {
-				f_InputString = f_InputString.Substring(0, f_InputString.Length - 1);
-			}
-
-			return f_InputString.Split('\n');
 		}
 
 		public static string FixLang(string fInLangStr) {
@@ -69,32 +49,6 @@ namespace Telbetec.Utils {
 			f_Commad = l_Eqs > 0 ? f_Line.Substring(0, l_Eqs) : null;
 			f_Argument = l_Eqs + 1 < f_Line.Length ? f_Line.Substring(l_Eqs + 1) : null;
 			return f_Commad != null && f_Argument != null;
-		}
-
-		public static string SplitCfgStr(ref string cfgLine) {
-			if (string.IsNullOrEmpty(cfgLine)) { return null; }
-			if (cfgLine.StartsWith(";") || cfgLine.StartsWith("#") || cfgLine.StartsWith("'")) {
-				return null;
-			}
-			int l_Eqs = cfgLine.IndexOf('=');
-			if (l_Eqs < 0) { return null; }
-			string l_Key = cfgLine.Substring(0, l_Eqs);
-			cfgLine = cfgLine.Remove(0, l_Eqs + 1);
-			return l_Key;
-		}
-	}
-
-	class ComComparer : IComparer<string> {
-		public int Compare(string x, string y) {
-			if (!x.StartsWith("COM", StringComparison.InvariantCultureIgnoreCase) ||
-				!y.StartsWith("COM", StringComparison.InvariantCultureIgnoreCase)) {
-				throw new NotImplementedException();
-			}
-
-			int lx = int.Parse(x.Substring(3));
-			int ly = int.Parse(y.Substring(3));
-
-			return lx - ly;
 		}
 	}
 }

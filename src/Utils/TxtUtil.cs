@@ -8,7 +8,7 @@ using System.Diagnostics.CodeAnalysis;
 namespace Telbetec.Utils
 {
 	#region @Src/Main/TxtUtil
-	internal static class TxtUtil
+	internal static partial class TxtUtil
 	{
 		// note .Net uses "\r\n" by default
 		// for old Macintosh this will be just "\r"
