@@ -67,16 +67,14 @@ namespace Telbetec.InvoiceRegister50.Tests
             using (var w = new Window(Window.NetworkSettings + "RefundMode=1\n"))
             {
                 Assert.False(w.Get<Button>("v_btnSendEmptyPayment").Visible);
-                w.Type("v_eInvoiceNumber", "FA-3");
-                w.Type("v_eInvoiceValue", "7");
+                w.EnterInvoice("FA-3", "7");
                 w.Click("v_btnReturnInvoice");
                 Assert.Empty(w.Messages);
                 Assert.Contains("Vrátenie úhrady faktúry FA-3", w.Printed);
             }
             using (var w = new Window(Window.NetworkSettings + "RefundMode=2\n"))
             {
-                w.Type("v_eInvoiceNumber", "FA-4");
-                w.Type("v_eInvoiceValue", "7");
+                w.EnterInvoice("FA-4", "7");
                 w.Answer = DialogResult.No;
                 w.Click("v_btnReturnInvoice");
                 Assert.Single(w.Messages);
@@ -129,8 +127,7 @@ namespace Telbetec.InvoiceRegister50.Tests
         {
             using (var w = new Window())
             {
-                w.Type("v_eInvoiceNumber", "FA-7");
-                w.Type("v_eInvoiceValue", "9,99");
+                w.EnterInvoice("FA-7", "9,99");
                 w.Click("v_btnReturnInvoice");
                 Assert.Equal("", w.Printed);
                 Assert.False(w.Get<TextBox>("v_ePaymentValue").Enabled);
@@ -195,8 +192,7 @@ namespace Telbetec.InvoiceRegister50.Tests
         {
             using (var w = new Window())
             {
-                w.Type("v_eInvoiceNumber", "FA-12");
-                w.Type("v_eInvoiceValue", "1");
+                w.EnterInvoice("FA-12", "1");
                 w.Get<CheckBox>("paragonCheckBox").Checked = true;
                 w.Type("paragonNumberTextBox", "5");
                 w.Get<CheckBox>("customerCheckBox").Checked = true;
@@ -237,14 +233,12 @@ namespace Telbetec.InvoiceRegister50.Tests
             {
                 var number = w.Get<TextBox>("v_eInvoiceNumber");
                 var amount = w.Get<TextBox>("v_eInvoiceValue");
-                w.Type("v_eInvoiceNumber", "---");
-                w.Type("v_eInvoiceValue", "0");
+                w.EnterInvoice("---", "0");
                 Assert.Equal(System.Drawing.Color.LightPink, number.BackColor);
                 Assert.Equal(System.Drawing.Color.LightPink, amount.BackColor);
                 Assert.False(w.Get<Button>("v_btnSaleInvoice").Enabled);
                 Assert.False(w.Get<Button>("v_btnReturnInvoice").Enabled);
-                w.Type("v_eInvoiceNumber", "A-1");
-                w.Type("v_eInvoiceValue", "10000,01");
+                w.EnterInvoice("A-1", "10000,01");
                 Assert.NotEqual(System.Drawing.Color.LightPink, number.BackColor);
                 Assert.Equal(System.Drawing.Color.LightPink, amount.BackColor);
                 w.Type("v_eInvoiceValue", "10000");

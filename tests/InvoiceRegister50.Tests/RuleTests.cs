@@ -48,8 +48,7 @@ namespace Telbetec.InvoiceRegister50.Tests
             };
             using (var w = new Window())
             {
-                w.Type("v_eInvoiceNumber", "FA-21");
-                w.Type("v_eInvoiceValue", "1");
+                w.EnterInvoice("FA-21", "1");
                 w.Get<CheckBox>("customerCheckBox").Checked = true;
                 Assert.False(w.Get<Button>("v_btnSaleInvoice").Enabled);
                 foreach (var c in cases)
@@ -69,8 +68,7 @@ namespace Telbetec.InvoiceRegister50.Tests
         {
             using (var w = new Window())
             {
-                w.Type("v_eInvoiceNumber", "FA-22");
-                w.Type("v_eInvoiceValue", "1");
+                w.EnterInvoice("FA-22", "1");
                 w.Get<CheckBox>("paragonCheckBox").Checked = true;
                 w.Type("paragonNumberTextBox", "0");
                 Assert.False(w.Get<Button>("v_btnSaleInvoice").Enabled);

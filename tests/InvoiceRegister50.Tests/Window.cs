@@ -78,13 +78,18 @@ namespace Telbetec.InvoiceRegister50.Tests
                 .Invoke(this.Get<Control>(name), new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });
         }
 
+        internal void EnterInvoice(string number, string amount)
+        {
+            this.Type("v_eInvoiceNumber", number);
+            this.Type("v_eInvoiceValue", amount);
+        }
+
         /// <summary>
         /// Enters an invoice and books it with Úhrada.
         /// </summary>
         internal void Book(string number, string amount)
         {
-            this.Type("v_eInvoiceNumber", number);
-            this.Type("v_eInvoiceValue", amount);
+            this.EnterInvoice(number, amount);
             this.Click("v_btnSaleInvoice");
         }
 
