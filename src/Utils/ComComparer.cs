@@ -17,7 +17,7 @@ namespace Telbetec.Utils
 		[System.Diagnostics.CodeAnalysis.SuppressMessage ("Microsoft.Design", "CA1062:Validate arguments of public methods", Justification = "Don't be overly protective")]
 		public int Compare (string x, string y)
 		{
-			if (x.StartsWith ("COM", StringComparison.OrdinalIgnoreCase) || y.StartsWith ("COM", StringComparison.OrdinalIgnoreCase))
+			if (x.StartsWith ("COM", StringComparison.OrdinalIgnoreCase) && y.StartsWith ("COM", StringComparison.OrdinalIgnoreCase))
 			{
 				int xval;
 				int yval;
