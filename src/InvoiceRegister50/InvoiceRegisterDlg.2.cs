@@ -118,6 +118,7 @@ namespace Telbetec.InvoiceRegister50
 			if (this.ecr.GetErrorLevel(res) != eGRetVal.GR_OK) {
 				this.DisplayError(res);
 				Application.Exit();
+				return;
 			}
 
 			this.InitialiseCashRegisters();
@@ -160,18 +161,23 @@ namespace Telbetec.InvoiceRegister50
 		}
 
 		/// <summary>
-		/// Rebuilds the serial port list on every call and selects the first port, so the invoice
+		/// Rebuilds the serial port list on every call, keeping the chosen port while it is still
+		/// listed and else selecting the first, so the invoice
 		/// and other-function groups are enabled only when a host address (network) or a port
 		/// (serial) is available. The payments group is always disabled here and is enabled only by
 		/// SetPaymentState.
 		/// </summary>
 		private void UpdateState()
 		{
+			var selectedPort = this.v_cbPort.SelectedItem;
 			this.v_cbPort.Items.Clear();
 			this.v_cbPort.Items.AddRange(GetSerialPortList());
 
 			if (this.v_cbPort.Items.Count > 0) {
-				this.v_cbPort.SelectedIndex = 0;
+				this.v_cbPort.SelectedItem = selectedPort;
+				if (this.v_cbPort.SelectedIndex < 0) {
+					this.v_cbPort.SelectedIndex = 0;
+				}
 			}
 
 			bool isParamValid;
@@ -938,7 +944,7 @@ namespace Telbetec.InvoiceRegister50
 						var param = TxtUtil.SplitCfgStr(ref myStr);
 						switch (param.ToUpperInvariant()) {
 							case "ECRTYPE":
-								if (!Int32.TryParse(myStr, NumberStyles.Number, CultureInfo.InvariantCulture, out iTmp)) {
+								if (!Int32.TryParse(myStr, NumberStyles.Number, CultureInfo.InvariantCulture, out iTmp) || iTmp >= this.v_cbEcrType.Items.Count) {
 									continue;
 								}
 								this.v_cbEcrType.SelectedIndex = iTmp;

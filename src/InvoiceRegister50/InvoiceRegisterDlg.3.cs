@@ -59,6 +59,7 @@ namespace Telbetec.InvoiceRegister50
             {
                 DisplayError(l_Ret);
                 Application.Exit();
+                return;
             }
 
             LoadConfig();

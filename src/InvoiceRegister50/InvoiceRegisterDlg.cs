@@ -745,12 +745,11 @@ namespace Telbetec.InvoiceRegister50
             this.v_grpPayments.Enabled = false;
             this.ecr = new CCommLib();
             eGRetVal result = this.ecr.Initialize("SK");
-            // Application.Exit does not stop this method, so the lines below still run after the
-            // error is shown.
             if (this.ecr.GetErrorLevel(result) != 0)
             {
                 this.DisplayError(result);
                 Application.Exit();
+                return;
             }
             this.InitialiseCashRegisters();
             this.LoadConfig();
@@ -1543,7 +1542,7 @@ namespace Telbetec.InvoiceRegister50
                             case "ECRTYPE":
                                 // Setting the index fires EcrType_SelectedIndexChanged, which
                                 // shows or hides the network controls for that register.
-                                if (int.TryParse(line, NumberStyles.Number, CultureInfo.InvariantCulture, out number))
+                                if (int.TryParse(line, NumberStyles.Number, CultureInfo.InvariantCulture, out number) && number < this.v_cbEcrType.Items.Count)
                                     this.v_cbEcrType.SelectedIndex = number;
                                 break;
                             case "PORT":

@@ -224,6 +224,12 @@ namespace Telbetec.InvoiceRegister50.Tests
             }
             Assert.Equal(new[] { "EcrType=2", "Port=" + port, "Host=kasa.local", "Ethernet=1", "ClearAfter=0", "FixedEcr=1", "RefundMode=2" },
                 File.ReadAllLines(Window.SettingsPath));
+            // A register index past the list is skipped, and the lines after it still apply.
+            using (var w = new Window("EcrType=9\nClearAfter=1\n"))
+            {
+                Assert.Equal(0, w.Get<ComboBox>("v_cbEcrType").SelectedIndex);
+                Assert.True(w.Get<CheckBox>("v_chbClearDataAfterSend").Checked);
+            }
         }
 
         [Fact]
