@@ -9,7 +9,6 @@ using Telbetec.Utils;
 
 namespace Telbetec.InvoiceRegister50 {
 	static class Program {
-		#region @Src/Program
 		[STAThread]
 		private static void Main (string[] arguments) {
 			// Must run first: InvRegCfg reads these switches once, on first use, and sees none if
@@ -21,6 +20,5 @@ namespace Telbetec.InvoiceRegister50 {
 				Application.Run (main);
 			}
 		}
-		#endregion
 	}
 }

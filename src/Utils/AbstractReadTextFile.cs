@@ -7,7 +7,6 @@ using System;
 
 namespace Telbetec.Utils
 {
-	#region @Src/Main/AbstractReadTextFile
 	internal abstract class AbstractReadTextFile : AbstractRootFile
 	{
 		protected System.IO.StreamReader dataStream;
@@ -87,5 +86,4 @@ namespace Telbetec.Utils
 
 		#endregion read
 	}
-	#endregion
 }

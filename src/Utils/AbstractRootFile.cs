@@ -6,7 +6,6 @@ using System;
 
 namespace Telbetec.Utils
 {
-	#region @Src/Main/AbstractRootFile
 	internal abstract class AbstractRootFile : IDisposable
 	{
 		public abstract bool OpenFile (string fileName);
@@ -38,5 +37,4 @@ namespace Telbetec.Utils
 			Close ();
 		}
 	}
-	#endregion
 }

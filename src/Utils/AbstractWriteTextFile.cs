@@ -8,7 +8,6 @@ using System;
 
 namespace Telbetec.Utils
 {
-	#region @Src/Main/AbstractWriteTextFile
 	internal abstract class AbstractWriteTextFile : AbstractRootFile
 	{
 		protected System.IO.StreamWriter dataStream;
@@ -105,5 +104,4 @@ namespace Telbetec.Utils
 
 		#endregion append
 	}
-	#endregion
 }

@@ -9,7 +9,6 @@ using System.Globalization;
 
 namespace Telbetec.Utils
 {
-	#region @Src/Main/VbCompatible
 	internal sealed class ComComparer : IComparer<string>
 	{
 		#region IComparer<string> Members
@@ -35,5 +34,4 @@ namespace Telbetec.Utils
 
 		#endregion IComparer<string> Members
 	}
-	#endregion
 }

@@ -3,7 +3,6 @@
  */
 namespace Telbetec.Utils
 {
-	#region @Src/Main/FileError
 	internal enum FileError
 	{
 		Ok = 0,
@@ -12,5 +11,4 @@ namespace Telbetec.Utils
 		ReadFailed = 3,
 		WriteFailed = 4,
 	}
-	#endregion
 }

@@ -10,7 +10,6 @@ using System.Diagnostics.CodeAnalysis;
 
 namespace Telbetec.Utils
 {
-	#region @Src/Main/InvRegCfg
 	// static class, holds data on InvoiceRegister configuration
 	internal static class InvRegCfg
 	{
@@ -93,5 +92,4 @@ namespace Telbetec.Utils
 
 		#endregion CfgFileValue
 	}
-	#endregion
 }

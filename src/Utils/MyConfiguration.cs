@@ -10,7 +10,6 @@ using System.Diagnostics.CodeAnalysis;
 
 namespace Telbetec.Utils
 {
-	#region @Src/Main/MyConfiguration
 	// holds the command line arguments given to the program
 	internal sealed partial class MyConfiguration
 	{
@@ -120,5 +119,4 @@ namespace Telbetec.Utils
 			#endregion case insensitive
 		}
 	}
-	#endregion
 }

@@ -8,7 +8,6 @@ using System.Reflection;
 
 namespace Telbetec.Utils
 {
-	#region @Src/Main/MyFile
 	static partial class MyFile
 	{
 		#region GetAssemblyFileRoot, NewCfgFile
@@ -45,5 +44,4 @@ namespace Telbetec.Utils
 
 		#endregion GetAssemblyFileRoot, NewCfgFile
 	}
-	#endregion
 }

@@ -9,7 +9,6 @@ using System.Diagnostics.CodeAnalysis;
 
 namespace Telbetec.Utils
 {
-	#region @Src/Main/ReadDiskTextFile
 	[DebuggerDisplay ("{FileName}, Err: {LastError}")]
 	internal sealed class ReadDiskTextFile : AbstractReadTextFile
 	{
@@ -74,5 +73,4 @@ namespace Telbetec.Utils
 
 		#endregion open
 	}
-	#endregion
 }

@@ -7,7 +7,6 @@ using System.Diagnostics.CodeAnalysis;
 
 namespace Telbetec.Utils
 {
-	#region @Src/Main/TxtUtil
 	internal static partial class TxtUtil
 	{
 		// note .Net uses "\r\n" by default
@@ -60,5 +59,4 @@ namespace Telbetec.Utils
 			return name;
 		}
 	}
-	#endregion
 }

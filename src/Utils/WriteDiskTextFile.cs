@@ -9,7 +9,6 @@ using System.Diagnostics.CodeAnalysis;
 
 namespace Telbetec.Utils
 {
-	#region @Src/Main/WriteDiskTextFile
 	[DebuggerDisplay ("{FileName}, Err: {LastError}")]
 	internal sealed class WriteDiskTextFile : AbstractWriteTextFile
 	{
@@ -108,5 +107,4 @@ namespace Telbetec.Utils
 		#endregion append
 
 	}
-	#endregion
 }

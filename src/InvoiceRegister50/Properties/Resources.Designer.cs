@@ -5,7 +5,6 @@ using System.Resources;
 using Telbetec.InvoiceRegister50;
 
 namespace Telbetec.InvoiceRegister50.Properties {
-    #region @Src/Properties/Resources.Designer
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
@@ -40,5 +39,4 @@ namespace Telbetec.InvoiceRegister50.Properties {
             }
         }
     }
-    #endregion
 }
