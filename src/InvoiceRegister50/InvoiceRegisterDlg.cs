@@ -773,7 +773,7 @@ namespace Telbetec.InvoiceRegister50
             {
                 eCashRegisterUID uid;
                 string name;
-                if (this.ecr.GetCashRegisterName(index, out uid, out name) != 0)
+                if (this.ecr.GetCashRegisterName(index, out uid, out name) != eGRetVal.GR_OK)
                     break;
                 this.v_cbEcrType.Items.Add(name);
                 this.ecrTypes.Add(uid);
@@ -840,8 +840,7 @@ namespace Telbetec.InvoiceRegister50
             string[] ports = SerialPort.GetPortNames();
             if (ports.Length != 0)
             {
-                ComComparer comparer = new ComComparer();
-                Array.Sort<string>(ports, comparer);
+                Array.Sort(ports, new ComComparer());
             }
             return ports;
         }
@@ -882,8 +881,7 @@ namespace Telbetec.InvoiceRegister50
             if (this.v_cbEcrType.SelectedIndex < 0)
                 return;
 
-            eCashRegisterUID ecrType = this.ecrTypes[this.v_cbEcrType.SelectedIndex];
-            eGRetVal result = this.ecr.SetActiveCashRegister(ecrType);
+            eGRetVal result = this.ecr.SetActiveCashRegister(this.ecrTypes[this.v_cbEcrType.SelectedIndex]);
             if (this.ecr.GetErrorLevel(result) != 0)
                 throw new CommException(result, "SetECR", this.ecr);
 
@@ -984,8 +982,7 @@ namespace Telbetec.InvoiceRegister50
                 value = number.ToString(CultureInfo.InvariantCulture);
             else
                 value = this.v_eInvoiceValue.Text;
-            string data = this.v_eInvoiceNumber.Text + "\t" + value;
-            this.SendReceiptCmd(command, data);
+            this.SendReceiptCmd(command, this.v_eInvoiceNumber.Text + "\t" + value);
         }
 
         /// <summary>

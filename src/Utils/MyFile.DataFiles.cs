@@ -5,8 +5,7 @@ using System.Reflection;
 namespace Telbetec.Utils {
 	static partial class MyFile {
 		public static string GetAssemblyPath() {
-			string l_AssembblyFile = Assembly.GetExecutingAssembly().Location;
-			return Path.GetDirectoryName(l_AssembblyFile)+'\\';
+			return Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)+'\\';
 		}
 		public static string GetConfigDirectory() {
 			return MyFile.GetAssemblyPath() + "Cfg\\";
